@@ -1,0 +1,9 @@
+namespace CECommon.Interfaces
+{
+    /// <summary>
+    /// A settings object loaded from xml
+    /// </summary>
+    public interface ISettingsObject
+    {
+    }
+}

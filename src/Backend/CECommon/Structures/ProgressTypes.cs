@@ -1,0 +1,11 @@
+namespace CECommon.Structures
+{
+    /// <summary>
+    /// ProgressTypes
+    /// </summary>
+    public enum ProgressTypes
+    {
+        Default,
+        UserMessage
+    }
+}
