@@ -1,0 +1,12 @@
+namespace CEActCondition.Settings
+{
+    /// <summary>
+    /// FlowConditionTypes
+    /// </summary>
+    public enum FlowConditionTypes
+    {
+        AlwaysTrue = 0,
+        ValidateField,
+        ExecuteScript
+    }
+}
