@@ -1,6 +1,5 @@
 using CEActCondition.Settings;
 using CECommon.Interfaces;
-using CECommon.Structures;
 using System;
 using System.IO;
 using System.Linq;
@@ -74,10 +73,8 @@ namespace CEActCondition.Tests
 
             Assert.Equal(route.Id, Execute(settings, new TestDocument("Amount=1500")));
             Assert.Equal(Guid.Empty, Execute(settings, new TestDocument("Amount=15")));
-            var message = progress.Messages.First();
-            Assert.Equal("Check/High: amount 1500", message.Message);
-            Assert.Equal(ProgressTypes.UserMessage, message.ProgressType);
-            Assert.Equal(7, message.ProcessId);
+            Assert.Equal(new[] { "Check/High Default", "Amount 1500 UserMessage" }, progress.Messages.Take(2).Select(p => p.Message + " " + p.ProgressType));
+            Assert.All(progress.Messages, p => Assert.Equal(7, p.ProcessId));
         }
 
         [Fact]

@@ -18,7 +18,8 @@ namespace UserScripts
         public override bool CanExecuteActivity(SCProcess process)
         {
             var amount = process.DocumentProcess.ExtractionResults.Results.OfType<ExtractionResult>().FirstOrDefault(p => p.ExtractionField.Name == "Amount");
-            LogInfo(ConditionName + "/" + RouteName + ": amount " + amount?.Value);
+            LogMsg(ConditionName + "/" + RouteName);
+            LogInfo("Amount " + amount?.Value);
             return decimal.TryParse(amount?.Value, NumberStyles.Number, CultureInfo.InvariantCulture, out var value) && value > 1000;
         }
     }

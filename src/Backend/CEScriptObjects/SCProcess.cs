@@ -8,13 +8,6 @@ namespace CEScriptObjects
     public class SCProcess
     {
         /// <summary>
-        /// SCProcess
-        /// </summary>
-        public SCProcess()
-        {
-        }
-
-        /// <summary>
         /// DocumentProcess
         /// </summary>
         public IDocumentProcess DocumentProcess { get; private set; }
