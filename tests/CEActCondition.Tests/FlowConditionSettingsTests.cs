@@ -98,6 +98,8 @@ namespace CEActCondition.Tests
             copy.UpdateFromStored(RulePasteLogic.AddAlways);
             Assert.Equal(rule.Id, field.ValidationRuleId);
             Assert.Equal("class PasteCondition {}", File.ReadAllText(Path.Combine(folder, "PasteCondition.cs")));
+            Assert.Throws<Exception>(() => Scripting.AddDocument(FlowConditionTypeScript.FolderName, "PasteCondition", "other", false, false));
+            Assert.Equal("none", Scripting.DocumentLoadAndGetText("NoSuchScript", FlowConditionTypeScript.FolderName, "none", true, false));
 
             File.WriteAllText(Path.Combine(folder, "PasteCondition.cs"), "changed");
             copy.UpdateFromStored(RulePasteLogic.Replace);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -29,10 +30,19 @@ namespace CEScripting
         /// <summary>
         /// DocumentLoadAndGetText
         /// </summary>
-        /// <returns>the text of the document; a missing one throws</returns>
+        /// <returns>the text of the document, defaultText when it is missing</returns>
         public static string DocumentLoadAndGetText(string className, string folderName, string defaultText, bool ignoreCase, bool throwIfMissing)
         {
-            return File.ReadAllText(DocumentPath(folderName, className, ignoreCase));
+            var path = DocumentPath(folderName, className, ignoreCase);
+            if (File.Exists(path))
+            {
+                return File.ReadAllText(path);
+            }
+            if (throwIfMissing)
+            {
+                throw new FileNotFoundException("Script document '" + className + "' does not exist", path);
+            }
+            return defaultText;
         }
 
         /// <summary>
@@ -52,6 +62,10 @@ namespace CEScripting
                 text = Regex.Replace(text, @"\b" + Regex.Escape(className) + @"\b", name, RegexOptions.IgnoreCase);
             }
 
+            if (!overwrite && ClassNameExists(name))
+            {
+                throw new Exception("Script class '" + name + "' exists already");
+            }
             OverwriteDocument(folderName, name, text);
             return name;
         }
