@@ -38,14 +38,12 @@ namespace CEActCondition
         /// <summary>
         /// 
         /// </summary>
-        /// <param name="iSettings"></param>
+        /// <param name="settings"></param>
         /// <param name="pop"></param>
         /// <returns>Guid of route to execute</returns>
         /// <exception cref="Exception"></exception>
-        public Guid Execute(IDocumentProcess docProcess, FlowConditionSettings iSettings, IFieldPopulator pop)
+        public Guid Execute(IDocumentProcess docProcess, FlowConditionSettings settings, IFieldPopulator pop)
         {
-            var settings = (FlowConditionSettings)iSettings;
-
             foreach (var route in settings.Routes)
             {
                 if (IsMatch(route, docProcess, settings))
