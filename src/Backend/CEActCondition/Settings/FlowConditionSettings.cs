@@ -69,8 +69,8 @@ namespace CEActCondition.Settings
 
             foreach (XmlNode node in nodes)
             {
-                var docIdMapping = new FlowConditionRoute();
-                Routes.Add(docIdMapping.LoadFromXml(node, optional));
+                var route = new FlowConditionRoute();
+                Routes.Add(route.LoadFromXml(node, optional));
             }
 
             if (Routes.Any() == false)
